@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Callbacks are empty; GUIMoveConnector reads isPressed instead.
+/// </summary>
+public class GUILeftButton : GUIButton
+{
+    protected override void OnButtonDown()
+    {
+        
+    }
+    protected override void OnButton()
+    {
+        
+    }
+    protected override void OnButtonUp()
+    {
+       
+    }
+}

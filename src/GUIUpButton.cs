@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Callbacks are empty; GUIMoveConnector reads isPressed instead.
+/// </summary>
+public class GUIUpButton : GUIButton
+{
+    protected override void OnButtonDown()
+    {
+        
+    }
+    protected override void OnButton()
+    {
+    }
+    protected override void OnButtonUp()
+    {
+       
+    }
+}

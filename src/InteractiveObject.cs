@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty base shared by map items.
+/// </summary>
+public class InteractiveObject : MonoBehaviour {
+}

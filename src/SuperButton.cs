@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+public class SuperButton : Button {
+	/// <summary>
+	/// Left empty so onClick fires only from OnPointerDown, on press, not again on release.
+	/// </summary>
+	public override void OnPointerClick(PointerEventData eventData) {
+	}
+
+	public override void OnPointerDown(PointerEventData eventData) {
+		if (onClick != null) {
+			onClick.Invoke ();
+		}
+	}
+	
+	public override void OnPointerUp(PointerEventData eventData) {
+	}
+	
+}
