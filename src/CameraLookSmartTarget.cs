@@ -6,7 +6,7 @@ public class CameraLookSmartTarget : MonoBehaviour
     public SmoothFollow follow;
 
 
-    public NewEngine engine;
+    public Dr01dEngine engine;
     public float sensetive;
     public float maxDistance;
 

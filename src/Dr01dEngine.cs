@@ -20,6 +20,7 @@ public class Dr01dEngine : MonoBehaviour
     private Dr01dFuel droidFuel;
 	
     private bool moveRight = false;
+    private bool isLocked = false;
 
     void Start()
     {
@@ -33,6 +34,10 @@ public class Dr01dEngine : MonoBehaviour
     /// </summary>
     void Update()
     {
+        if (isLocked)
+        {
+            return;
+        }
         force.x = direction.input.x;
         force.y = direction.input.y;
         if(force.x != 0)
@@ -115,6 +120,26 @@ public class Dr01dEngine : MonoBehaviour
         return Mathf.Lerp(transform.rotation.y, this.moveRight ? angle : -angle, rotateSpeed * Time.fixedDeltaTime);
     }
     
+    /// <summary>
+    /// Ends the pending thrust and stops the engine particles.
+    /// </summary>
+    public void Stop()
+    {
+        force = Vector3.zero;
+        if (engineParticleSystem != null)
+        {
+            engineParticleSystem.Stop();
+        }
+    }
+
+    /// <summary>
+    /// While locked, Update takes no input from direction.
+    /// </summary>
+    public void SetLock(bool isLocked)
+    {
+        this.isLocked = isLocked;
+    }
+
     public float GetVelocityMagnitude(){
     	return use2D ? GetComponent<Rigidbody2D>().velocity.magnitude : GetComponent<Rigidbody>().velocity.magnitude;
     }

@@ -67,7 +67,7 @@ public class Dr01dHeal : MonoBehaviour
         wasDied = false;
         Emit(false);
         Rebuild();
-        NewEngine engine = GetComponent<NewEngine>();
+        Dr01dEngine engine = GetComponent<Dr01dEngine>();
         if (engine != null)
         {
             engine.Stop();
@@ -213,7 +213,7 @@ public class Dr01dHeal : MonoBehaviour
 		if(boomAudio != null){
 			boomAudio.Play();
 		}
-        NewEngine engine = GetComponent<NewEngine>();
+        Dr01dEngine engine = GetComponent<Dr01dEngine>();
         if (engine != null)
         {
             engine.Stop();

@@ -60,8 +60,8 @@ public class GUIItemCoords : MonoBehaviour {
         rect.x = GetOutsideX() + baseRect.x + transform.position.x * dpi;
         rect.y = GetOutsideY() + baseRect.y + transform.position.y * dpi;
 
-        rect.width = GetOutsideWidth() * baseRect.width * dpi;
-        rect.height = GetOutsideHeight() * baseRect.height * dpi;
+        rect.width = baseRect.width;
+        rect.height = baseRect.height;
     }
 
     private float GetOutsideX() {

@@ -25,7 +25,7 @@ public class GUIItemSprite : GUIItem {
     /// Needs a sprite assigned, since it reads the sprite's texture.
     /// </summary>
     public override Rect GetPixelInset() {
-        return new Rect(transform.position.x - spritePivot.x, transform.position.y - spritePivot.y, spriteRenderer.sprite.texture.texelSize.x, spriteRenderer.sprite.texture.texelSize.y);
+        return new Rect(transform.position.x - spritePivot.x, transform.position.y - spritePivot.y, spriteRenderer.sprite.texture.width, spriteRenderer.sprite.texture.height);
     }
 
     public override void SetNormal() {

@@ -65,11 +65,11 @@ public class LevelMatrix : MonoBehaviour
         var dx = 1.0f / width;
         var dy = 1.0f / height;
 
-        rect.xMin = (((cell.x) / (float)width + matrixZone.xMin) * matrixZone.width + matrixZone.xMin) * terrain.terrainData.size.x;
-        rect.yMin = (((cell.y) / (float)height + matrixZone.yMin) * matrixZone.height + matrixZone.yMin) * terrain.terrainData.size.z;
+        rect.xMin = (cell.x * dx * matrixZone.width + matrixZone.xMin) * terrain.terrainData.size.x + transform.position.x;
+        rect.yMin = (cell.y * dy * matrixZone.height + matrixZone.yMin) * terrain.terrainData.size.z + transform.position.z;
 
-        rect.xMax = (((cell.x + dx) / width + matrixZone.xMin) * matrixZone.width + matrixZone.xMin) * terrain.terrainData.size.x;
-        rect.yMax = (((cell.y + dy) / height + matrixZone.yMin) * matrixZone.height + matrixZone.yMin) * terrain.terrainData.size.z;
+        rect.xMax = ((cell.x + 1) * dx * matrixZone.width + matrixZone.xMin) * terrain.terrainData.size.x + transform.position.x;
+        rect.yMax = ((cell.y + 1) * dy * matrixZone.height + matrixZone.yMin) * terrain.terrainData.size.z + transform.position.z;
 
         return rect;
 
