@@ -118,7 +118,7 @@ public class iTween : MonoBehaviour {
 		}
 		float run = elapsed - delay;
 		float t = loop ? run % time / time : run >= time ? 1 : run / time;
-		// Spring: a damped wave that overshoots by up to 1/8 and is exactly 1 at t = 1.
+		// Spring: a damped wave that overshoots by under a fifth and is exactly 1 at t = 1.
 		apply(spring ? 1 - (1 - t) * (1 - t) * (1 - t) * Mathf.Sin((2 * t + 0.5f) * Mathf.PI) : t);
 		if (loop || t < 1) {
 			return;
