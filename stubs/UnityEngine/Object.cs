@@ -54,6 +54,7 @@ namespace UnityEngine
 
         static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original is Component c ? c.gameObject : original as GameObject;
             if (source == null) return original;
             var map = new Dictionary<object, object>();
