@@ -180,7 +180,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool anyKeyDown { get { return down.Count > 0 || mouseDown.Count > 0; } }
         public static bool GetMouseButton(int button) { return mouseHeld.Contains(button); }
-        public static bool GetMouseButtonDown(int button) { return mouseDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return mouseUp.Contains(button); }
         public static int touchCount { get { return touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
