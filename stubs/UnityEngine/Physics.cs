@@ -176,7 +176,7 @@ namespace UnityEngine
                 {
                     T a = colliders[i], b = colliders[j];
                     Component bodyA = body(a), bodyB = body(b);
-                    if (a.destroyed || b.destroyed || bodyA == null && bodyB == null || Related(a.transform, b.transform)) continue;
+                    if (!Live(a) || !Live(b) || bodyA == null && bodyB == null || Related(a.transform, b.transform)) continue;
                     Vector3 gap = a.transform.position - b.transform.position, reach = half(a) + half(b);
                     if (Mathf.Abs(gap.x) >= reach.x || Mathf.Abs(gap.y) >= reach.y || !flat && Mathf.Abs(gap.z) >= reach.z) continue;
                     now.Add((a, b));
@@ -204,6 +204,12 @@ namespace UnityEngine
         {
             if (flat) return new Collision2D { gameObject = other.gameObject, collider = (Collider2D)other, relativeVelocity = relative };
             return new Collision { gameObject = other.gameObject, collider = (Collider)other, relativeVelocity = relative };
+        }
+
+        /// <summary>A message of this step may have removed or hidden the collider.</summary>
+        static bool Live(Component c)
+        {
+            return !c.destroyed && c.gameObject.activeInHierarchy;
         }
 
         /// <summary>A body's own parts, its children, do not touch it.</summary>
