@@ -57,7 +57,7 @@ namespace UnityEngine
             GameObject copy = source.CopyTree(map, null);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-            foreach (var pair in map.ToList())
+            foreach (var pair in map)
                 if (pair.Key is Component from && !(from is Transform)) Serializer.CopyFields(from, (Component)pair.Value, map);
             foreach (var pair in map)
                 if (pair.Value is Behaviour b) b.enabledField = ((Behaviour)pair.Key).enabledField;
