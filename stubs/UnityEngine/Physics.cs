@@ -5,7 +5,6 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum ForceMode2D { Force, Impulse }
 
     public class Rigidbody : Component
     {
@@ -34,14 +33,14 @@ namespace UnityEngine
         public bool isKinematic;
         public float gravityScale = 1;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 force)
         {
-            if (!isKinematic) velocity += (Vector2)Physics.Change(force, mode == ForceMode2D.Force ? ForceMode.Force : ForceMode.Impulse, mass);
+            if (!isKinematic) velocity += (Vector2)Physics.Change(force, ForceMode.Force, mass);
         }
 
-        public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
+        public void AddTorque(float torque)
         {
-            if (!isKinematic) angularVelocity += Physics.Change(new Vector3(torque, 0), mode == ForceMode2D.Force ? ForceMode.Force : ForceMode.Impulse, mass).x;
+            if (!isKinematic) angularVelocity += torque / mass * Time.fixedDeltaTime;
         }
     }
 
