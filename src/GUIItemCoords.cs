@@ -18,8 +18,14 @@ public class GUIItemCoords : MonoBehaviour {
     public GUIItemCoords parent;
     protected static float dpi = 0;
     private Rect baseRect;
+    private bool converted;
 
     protected virtual void Awake() {
+        // A child's Awake may already have run this one, so rect is converted only once.
+        if(converted) {
+            return;
+        }
+        converted = true;
 
         // The parent is set up first so its rect is already in pixels when it is read below.
         if(parent != null) {
@@ -42,7 +48,7 @@ public class GUIItemCoords : MonoBehaviour {
             baseRect = new Rect(GetOutsideX() + (revertX ? GetOutsideWidth() - rect.xMin * dpi - rect.width * dpi : rect.xMin * dpi), GetOutsideY() + (revertY ? GetOutsideHeight() - rect.yMin * dpi - rect.height * dpi : rect.yMin * dpi), rect.width * dpi, rect.height * dpi);
 
         } else if(fullScreen) {
-            baseRect = new Rect(GetOutsideX() + (revertX ? GetOutsideWidth() - rect.xMin * GetOutsideWidth() - rect.width : rect.xMin), GetOutsideY() + (revertY ? GetOutsideHeight() - rect.yMin * GetOutsideHeight() - rect.height : rect.yMin), rect.width * GetOutsideHeight(), rect.height * GetOutsideHeight());
+            baseRect = new Rect(GetOutsideX() + (revertX ? GetOutsideWidth() - rect.xMin * GetOutsideWidth() - rect.width * GetOutsideHeight() : rect.xMin), GetOutsideY() + (revertY ? GetOutsideHeight() - rect.yMin * GetOutsideHeight() - rect.height * GetOutsideHeight() : rect.yMin), rect.width * GetOutsideHeight(), rect.height * GetOutsideHeight());
         } else {
             baseRect = new Rect(GetOutsideX() + (revertX ? GetOutsideWidth() - rect.xMin * GetOutsideWidth() - rect.width * GetOutsideWidth() : rect.xMin * GetOutsideWidth()), GetOutsideY() + (revertY ? GetOutsideHeight() - rect.yMin * GetOutsideHeight() - rect.height * GetOutsideHeight() : rect.yMin * GetOutsideHeight()), rect.width * GetOutsideWidth(), rect.height * GetOutsideHeight());
         }
@@ -53,6 +59,9 @@ public class GUIItemCoords : MonoBehaviour {
         }
 
         rect = new Rect(baseRect);
+        // baseRect keeps the place inside the parent, whose position Update adds every frame.
+        baseRect.x -= GetOutsideX();
+        baseRect.y -= GetOutsideY();
     }
 
     protected virtual void Update() {

@@ -45,8 +45,7 @@ public class GuiTests : SceneTest
         ResetDpi();
         GameObject p = Make("Panel", typeof(GUIItemCoords)), c = Make("Child", typeof(GUIItemCoords)), d = Make("Inch", typeof(GUIItemCoords)), w = Make("Wide", typeof(GUIItemCoords));
         var panel = p.GetComponent<GUIItemCoords>();
-        panel.fullScreen = true;
-        panel.rect = new Rect(100, 50, 1, 1);
+        panel.rect = new Rect(0.5f, 0.5f, 0.25f, 0.5f);
         var child = c.GetComponent<GUIItemCoords>();
         child.parent = panel;
         child.revertX = child.revertY = true;
@@ -55,17 +54,21 @@ public class GuiTests : SceneTest
         inch.dpiCoords = inch.revertY = inch.horizontalCenter = true;
         inch.rect = new Rect(1, 0.5f, 0.5f, 0.25f);
         var wide = w.GetComponent<GUIItemCoords>();
-        wide.fullScreen = true;
-        wide.rect = new Rect(0, 0, 2, 1);
+        wide.fullScreen = wide.revertX = true;
+        wide.rect = new Rect(0.1f, 0, 2, 1);
         p.SetActive(true);
         c.SetActive(true);
         d.SetActive(true);
         w.SetActive(true);
+        Steps(1);
 
-        Assert.Equal(new Rect(100, 50, 1080, 1080), panel.rect);
-        Assert.Equal(new Rect(802, 374, 270, 540), child.rect);
+        Assert.Equal(new Rect(960, 540, 480, 540), panel.rect);
+        Assert.Equal(new Rect(1272, 702, 120, 270), child.rect);
         Assert.Equal(new Rect(885, 855, 150, 75), inch.rect);
-        Assert.Equal(new Rect(0, 0, 540, 1080), wide.rect);
+        Assert.Equal(new Rect(1188, 0, 540, 1080), wide.rect);
+        p.transform.position = new Vector3(0.1f, 0, 0);
+        Steps(2);
+        Assert.Equal(new Rect(1302, 702, 120, 270), child.rect);
     }
 
     [Fact]
