@@ -13,9 +13,9 @@ public class AnimationCollide : MonoBehaviour {
 		// The resting colour is captured once, so the return tween always goes back to the colour
 		// at Start.
 		defaultColor = GetComponent<Renderer> ().material.color;
-		animationITween = iTween.Hash ("time", time, "color", color, "easytype", easyType);
+		animationITween = iTween.Hash ("time", time, "color", color, "easetype", easyType);
 		// The delay equals the first tween's duration, so fading back begins when the flash ends.
-		animationITweenBack = iTween.Hash ("delay", time, "time", time, "color", defaultColor, "easytype", easyType);
+		animationITweenBack = iTween.Hash ("delay", time, "time", time, "color", defaultColor, "easetype", easyType);
 	}
 	
 	void OnCollisionEnter (Collision collision) {

@@ -16,13 +16,15 @@ public class EffectsTests : SceneTest
         var flash = wall.GetComponent<AnimationCollide>();
         flash.time = 0.5f;
         flash.color = Color.red;
+        flash.easyType = iTween.EaseType.spring;
         wall.GetComponent<ShotSound>().audio = new[] { wall.AddComponent<AudioSource>() };
         wall.SetActive(true);
         droid.SetActive(true);
 
         Steps(20);
         Material material = wall.GetComponent<Renderer>().material;
-        Assert.Equal(0.2f, material.color.g, 0.05f);
+        // The spring easing has all but reached red, where the linear one would be at 0.2.
+        Assert.Equal(0, material.color.g, 0.05f);
         Assert.True(wall.GetComponent<AudioSource>().isPlaying);
         Assert.False(wall.GetComponent<Collider2D>().enabled);
 
