@@ -21,6 +21,7 @@ public class CameraLookSmartTarget : MonoBehaviour
         {
             GameObject go = new GameObject();
             smartTarget = Instantiate(go, follow.target.transform.position, follow.target.transform.rotation) as GameObject;
+            Destroy(go);
             smartTarget.name = "Camera smart lookAt";
 
             // Keep the vehicle, since the offset is measured from it.

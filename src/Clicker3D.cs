@@ -68,13 +68,13 @@ public class Clicker3D : MonoBehaviour
     {
         int touchCount = Input.touchCount;
         
-        // While the mouse is held or released one extra contact is added and reads the mouse
-        // position.
+        // While the mouse is held or released it is the one contact read, so a touch that the
+        // device also reports as the mouse is not counted twice.
         bool fake = Input.GetMouseButton(0);
         bool realUp = Input.GetMouseButtonUp(0);
 
         if (realUp || fake)
-            touchCount++;
+            touchCount = 1;
         
         for (int i = 0; i < touchCount; i++ )
         {

@@ -20,8 +20,8 @@ public class CustomLever : SuperJoystick
         int maxSize = (int)(Screen.height * maxLeverValue);
         // If guiCenter.y is above maxSize the clamp bounds cross.
         touchPos.y = Mathf.Clamp(touchPos.y, guiCenter.y, maxSize);
-        // Divided by maxSize, not by the range above guiCenter, so the top yields less than 1.
-        input.x = (touchPos.y - guiCenter.y) / maxSize;
+        // Divided by the range above guiCenter, so the top yields 1.
+        input.x = (touchPos.y - guiCenter.y) / (maxSize - guiCenter.y);
         gui.pixelInset = new Rect( gui.pixelInset.xMin, touchPos.y - guiTouchOffset.y,
                                 gui.pixelInset.width, gui.pixelInset.height);
     }

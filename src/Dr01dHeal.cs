@@ -9,6 +9,7 @@ public class Dr01dHeal : MonoBehaviour
     public Collider2D[] removebleColliders2D;
 	public AudioSource boomAudio;
     public ParticleSystem boom;
+    private ParticleSystem defaultBoom;
     public ParticleEmitter[] boomParts;
     public float maxHeal = 100;
     public float maxArmor = 100;
@@ -64,6 +65,9 @@ public class Dr01dHeal : MonoBehaviour
     /// </summary>
     void Start()
     {
+        // Brings back the explosion that Die clears, so every life shows it.
+        if (defaultBoom == null) defaultBoom = boom;
+        boom = defaultBoom;
         wasDied = false;
         Emit(false);
         Rebuild();
@@ -220,7 +224,7 @@ public class Dr01dHeal : MonoBehaviour
             engine.SetLock(true);
         }
         this.Emit(true);
-        // Once it is nulled, later deaths skip the explosion particles.
+        // Nulled until Start, run again by Respawn, restores it.
         boom = null;
         if(diedEvent != null){
         	diedEvent.enabled = true;

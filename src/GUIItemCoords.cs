@@ -38,8 +38,8 @@ public class GUIItemCoords : MonoBehaviour {
         }
 
         if(fullScreen) {
-            // Sizes become height-relative. A 200x100 rect becomes height 1 and width 0.5.
-            float k = rect.height/rect.width;
+            // Sizes become height-relative. A 200x100 rect becomes height 1 and width 2.
+            float k = rect.width/rect.height;
             rect.height = 1;
             rect.width = k;
         }

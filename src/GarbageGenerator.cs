@@ -46,8 +46,9 @@ public class GarbageGenerator : MonoBehaviour {
 		Garbage garbageObj = garbage.GetComponent<Garbage> ();
 		if(garbageObj != null) {
 			// The generator itself is the reference that Garbage measures its recycle distance
-			// from.
+			// from, and the one that moves it back when it is born again.
 			garbageObj.player = gameObject;
+			garbageObj.garbageGenerator = this;
 		}
 		Vector3 position;
 		position = new Vector3();

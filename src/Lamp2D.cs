@@ -30,9 +30,12 @@ public class Lamp2D : MonoBehaviour {
 		buffer.z = defaultZPosition;
 		transform.position = buffer;
 		
-		buffer.x = smartCameraTarget.GetSmartTargetTransform().position.x;
-		buffer.y = smartCameraTarget.GetSmartTargetTransform().position.y;
-		buffer.z = defaultZPosition;
-		targetProjection.position = buffer;
+		// Without a camera target the lamp only follows.
+		if(smartCameraTarget != null){
+			buffer.x = smartCameraTarget.GetSmartTargetTransform().position.x;
+			buffer.y = smartCameraTarget.GetSmartTargetTransform().position.y;
+			buffer.z = defaultZPosition;
+			targetProjection.position = buffer;
+		}
 	}
 }

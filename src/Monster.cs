@@ -13,7 +13,8 @@ public class Monster : MonoBehaviour
     public string wayName;
 
     /// <summary>
-    /// Monsters are added in Awake and never removed. Dead ones stay here so they can be reused.
+    /// Monsters are added in Awake and removed when destroyed, as on a level load. Dead ones stay
+    /// here so they can be reused.
     /// </summary>
     public static ArrayList monsterArray = new ArrayList(); 
 
@@ -33,6 +34,11 @@ public class Monster : MonoBehaviour
 	    beginHP = HP;
 	    monsterArray.Add(this);
 	}
+
+    void OnDestroy()
+    {
+        monsterArray.Remove(this);
+    }
 
     public void OnEnable()
     {

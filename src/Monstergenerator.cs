@@ -43,13 +43,14 @@ public class Monstergenerator : MonoBehaviour
     GameObject GetDieMonster()
     {
         // Before a new one is instantiated, the first inactive monster is reused after being
-        // rewound to the path start.
+        // rewound to the path start. Showing its body again does not run its OnEnable, so that
+        // is called here to restore its HP and start time.
         foreach (Monster monster in Monster.monsterArray)
         {
             if (!monster.monsterPrefab.activeInHierarchy)
             {
                 monster.procent = 0.0f;
-                monster.UpdatePosition();
+                monster.OnEnable();
                 return monster.monsterPrefab;
             }
         }

@@ -16,8 +16,8 @@ public class OnButtonClick : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyDown(key)) {
-			if (button.onClick != null) {
-				// Invokes the listeners directly, whether or not the button is interactable.
+			if (button.onClick != null && button.IsActive() && button.IsInteractable()) {
+				// Invokes the listeners directly, as a press of the active, interactable button would.
 				button.onClick.Invoke ();
 			}
 		}

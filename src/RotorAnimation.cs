@@ -13,8 +13,8 @@ public class RotorAnimation : MonoBehaviour {
 	
 	void FixedUpdate () {
 		// Squared speed is compared, so minSpeed is a squared threshold. The body must also be
-		// within minDistance of something below, found with a 3D raycast.
-		if(catRigidbody.velocity.sqrMagnitude < minSpeed && Physics.Raycast( catRigidbody.transform.position, -Vector3.up, minDistance) )
+		// within minDistance of something below, found with a 3D or a 2D raycast.
+		if(catRigidbody.velocity.sqrMagnitude < minSpeed && (Physics.Raycast( catRigidbody.transform.position, -Vector3.up, minDistance) || IsAboveGround2D()) )
 		{
 			// Tracking the current state means each transition is queued once, not restarted every
 			// step.
@@ -31,5 +31,15 @@ public class RotorAnimation : MonoBehaviour {
 				animationState = GetComponent<Animation>()["standart"];
 			}
 		}
+	}
+
+	bool IsAboveGround2D () {
+		// A 2D ray also meets the colliders it starts in, so the body's own are skipped.
+		foreach(RaycastHit2D hit in Physics2D.RaycastAll(catRigidbody.transform.position, -Vector3.up, minDistance)) {
+			if(hit.rigidbody != catRigidbody) {
+				return true;
+			}
+		}
+		return false;
 	}
 }

@@ -8,10 +8,10 @@ public class ShotSound : MonoBehaviour {
 	public bool justForPlayer = true;
 	void PlayAudio(GameObject other) {
 		if(justForPlayer) {
-			if("Player".Equals(other.tag) &&  audio != null){
+			if("Player".Equals(other.tag) &&  audio != null && audio.Length > 0){
 				GetRandomAudio().Play();
 			}
-		}else if(audio != null){
+		}else if(audio != null && audio.Length > 0){
 			GetRandomAudio().Play();
 		}
 	}

@@ -32,13 +32,22 @@ public class CameraTests : SceneTest
         lamp.GetComponent<SmoothLookAt>().smooth = false;
         lamp.GetComponent<Lamp2D>().smartCameraTarget = smart;
         lamp.GetComponent<Lamp2D>().follow = droid.transform;
+        GameObject bare = Make("Lamp without a target", typeof(Lamp2D));
+        bare.GetComponent<Lamp2D>().follow = droid.transform;
         GameObject free = Make("Free", typeof(Rigidbody), typeof(MoveCamera));
         free.GetComponent<Rigidbody>().useGravity = false;
         free.GetComponent<MoveCamera>().speed = 100;
-        foreach (GameObject go in new[] { droid, cam, lamp, free }) go.SetActive(true);
+        foreach (GameObject go in new[] { droid, cam, lamp, bare, free }) go.SetActive(true);
 
         Input.SetKey(KeyCode.D, true);
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
         Steps(100);
+        System.Console.SetOut(console);
+
+        Assert.DoesNotContain("Error", log.ToString());
+        Assert.Equal(lamp.transform.position, bare.transform.position);
 
         Assert.Equal(15, follow.distance, 3);
         Assert.InRange(cam.GetComponent<Camera>().orthographicSize, 5.9f, 6);

@@ -49,6 +49,7 @@ public class DebrisTests : SceneTest
         Assert.True(rock.GetComponent<Rigidbody>().velocity.x < 0);
         gen.transform.position = new Vector3(100, 0, 0);
         Steps(1);
+        Assert.InRange(piece.transform.position.x, 110, 120);
         Assert.InRange(rock.transform.position.x, 110, 120);
         Assert.InRange(rock.transform.position.y, 2, 3);
     }

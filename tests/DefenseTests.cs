@@ -8,7 +8,9 @@ public class DefenseTests : SceneTest
         GameObject m = Make("Monster", typeof(Monster), typeof(BoxCollider), typeof(Rigidbody));
         m.GetComponent<Rigidbody>().isKinematic = true;
         var monster = m.GetComponent<Monster>();
-        monster.monsterPrefab = m;
+        // The body is what a dead monster hides.
+        monster.monsterPrefab = new GameObject("Body");
+        monster.monsterPrefab.transform.parent = m.transform;
         monster.lookTo = new GameObject();
         monster.HP = hp;
         return monster;
@@ -47,11 +49,14 @@ public class DefenseTests : SceneTest
         Assert.InRange(walker.transform.position.x, 4, 6);
         Steps(30);
         Assert.Equal(5, defense.HP);
-        Assert.False(walker.gameObject.activeSelf);
+        Assert.False(walker.monsterPrefab.activeSelf);
+        // The dead monster is reused, with its HP back, and walks to the core again.
         Steps(80);
         Assert.Single(Monster.monsterArray);
         Assert.Equal(0, defense.HP);
         Assert.False(core.GetComponent<Renderer>().enabled);
+        Loading.LoadLevel("Defense");
+        Assert.Empty(Monster.monsterArray);
     }
 
     [Fact]
@@ -92,7 +97,7 @@ public class DefenseTests : SceneTest
         ((Bullet)holder.bullets[0]).lifeTime = 1;
         Steps(50);
         Assert.Equal(0, monster.HP);
-        Assert.False(monster.gameObject.activeSelf);
+        Assert.False(monster.monsterPrefab.activeSelf);
         Assert.False(blink.isPlaying);
         Assert.Single(holder.bullets);
     }
@@ -133,13 +138,19 @@ public class DefenseTests : SceneTest
         Assert.Equal(new Vector3(10, 0, 10), built.transform.position);
         Assert.False(preview.activeSelf);
 
-        // Straight down the ray crosses Push, made first, so it takes the release.
+        // Straight down the ray crosses Push, made first, so it takes the release: a finger that
+        // the device also reports as the mouse clicks it once.
         Input.mousePosition = new Vector3(960, 540);
+        Input.SetTouches(new Touch { position = new Vector2(960, 540) });
         Input.SetMouseButton(0, true);
         Steps(1);
         Assert.Equal(Color.red, push.GetComponent<Renderer>().material.color);
+        Input.SetTouches(new Touch { position = new Vector2(960, 540), phase = TouchPhase.Ended });
         Input.SetMouseButton(0, false);
-        Steps(10);
+        Steps(1);
+        Assert.Single(push.GetComponents<iTween>());
+        Input.SetTouches();
+        Steps(9);
         Assert.Equal(Color.white, push.GetComponent<Renderer>().material.color);
         Assert.True(push.transform.localScale.x > 4);
         Steps(60);

@@ -46,7 +46,7 @@ public class EffectsTests : SceneTest
         animation.animationObject = droid;
         animation.iTweenAnimationName = "CoreLight";
         animation.animationTime = 5;
-        GameObject ground = Make("Ground", typeof(BoxCollider));
+        GameObject ground = Make("Ground", typeof(BoxCollider2D));
         GameObject rotor = Make("Rotor", typeof(Rigidbody2D), typeof(Animation), typeof(RotorAnimation));
         rotor.transform.position = new Vector3(0, 1, 0);
         rotor.GetComponent<Rigidbody2D>().gravityScale = 0;

@@ -55,7 +55,7 @@ public class GuiTests : SceneTest
         inch.rect = new Rect(1, 0.5f, 0.5f, 0.25f);
         var wide = w.GetComponent<GUIItemCoords>();
         wide.fullScreen = wide.revertX = true;
-        wide.rect = new Rect(0.1f, 0, 2, 1);
+        wide.rect = new Rect(0.1f, 0, 1.5f, 1);
         p.SetActive(true);
         c.SetActive(true);
         d.SetActive(true);
@@ -65,7 +65,7 @@ public class GuiTests : SceneTest
         Assert.Equal(new Rect(960, 540, 480, 540), panel.rect);
         Assert.Equal(new Rect(1272, 702, 120, 270), child.rect);
         Assert.Equal(new Rect(885, 855, 150, 75), inch.rect);
-        Assert.Equal(new Rect(1188, 0, 540, 1080), wide.rect);
+        Assert.Equal(new Rect(108, 0, 1620, 1080), wide.rect);
         p.transform.position = new Vector3(0.1f, 0, 0);
         Steps(2);
         Assert.Equal(new Rect(1302, 702, 120, 270), child.rect);
@@ -97,5 +97,13 @@ public class GuiTests : SceneTest
         logged.OnSubmit(null);
         Assert.Equal(4, clicks);
         Assert.Equal(new[] { "event: user/ui_button, onClick/Play/0", "event: user/ui_button, submit/Play/0" }, logged.googleAnalytics.hits);
+
+        button.interactable = false;
+        button.OnPointerDown(null);
+        Input.SetKey(KeyCode.Space, false);
+        Steps(1);
+        Input.SetKey(KeyCode.Space, true);
+        Steps(1);
+        Assert.Equal(4, clicks);
     }
 }

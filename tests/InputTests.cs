@@ -95,8 +95,8 @@ public class InputTests : SceneTest
         // 400 pixels from the centre (200, 200) towards (0.6, 0.8); the knob sits 1080/8 along it.
         Assert.Equal(new Vector2(0.6f, 0.8f), stick.input);
         Assert.Equal(208, stick.GetComponent<GUITexture>().pixelInset.y, 3);
-        // The lever is clamped at 540 pixels: (540 - 200) / 540.
-        Assert.Equal(340 / 540f, lever.input.x, 4);
+        // The lever is clamped at 540 pixels, the top of its range above its centre.
+        Assert.Equal(1, lever.input.x, 4);
         // The same 400 pixels from the first touch, capped at 100, give maxSpeed 2 along it.
         Assert.Equal(1.6f, screen.input.y, 4);
 

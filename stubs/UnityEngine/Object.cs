@@ -242,8 +242,12 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToArray()) child.gameObject.MarkDestroyed();
             foreach (Component c in components)
             {
+                if (c is MonoBehaviour mb)
+                {
+                    if (mb.awoken && !mb.destroyed) Engine.Call(mb, "OnDestroy");
+                    Engine.behaviours.Remove(mb);
+                }
                 c.destroyed = true;
-                if (c is MonoBehaviour mb) Engine.behaviours.Remove(mb);
             }
             destroyed = true;
             Engine.scene.Remove(this);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: bodies, box colliders, contact messages and ray casts, only what the game's scripts call.
+// Stand-in for the Unity engine: bodies, box colliders, contact messages and ray casts (3D and 2D), only what the game's scripts call.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -140,7 +140,7 @@ namespace UnityEngine
             return null;
         }
 
-        static IEnumerable<T> Live<T>() where T : Component
+        internal static IEnumerable<T> Live<T>() where T : Component
         {
             return Engine.scene.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<T>()).ToList();
         }
@@ -227,12 +227,19 @@ namespace UnityEngine
         /// <summary>Every enabled 3D box that the ray crosses within maxDistance, with the point where it enters.</summary>
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity)
         {
-            var hits = new List<RaycastHit>();
-            foreach (Collider c in Live<Collider>().Where(c => c.enabled))
+            return Cast(Live<Collider>().Where(c => c.enabled), c => c.HalfSize, ray, maxDistance, 3)
+                .Select(h => new RaycastHit { collider = h.Item1, point = ray.origin + ray.direction * h.Item2, distance = h.Item2 }).ToArray();
+        }
+
+        /// <summary>The boxes that the ray crosses within maxDistance on the first axes, with the distance where it enters; 0 for a box it starts in.</summary>
+        internal static List<(T, float)> Cast<T>(IEnumerable<T> colliders, System.Func<T, Vector3> half, Ray ray, float maxDistance, int axes) where T : Component
+        {
+            var hits = new List<(T, float)>();
+            foreach (T c in colliders)
             {
-                Vector3 min = c.transform.position - c.HalfSize, max = c.transform.position + c.HalfSize;
+                Vector3 min = c.transform.position - half(c), max = c.transform.position + half(c);
                 float near = 0, far = maxDistance;
-                for (int axis = 0; axis < 3 && near <= far; axis++)
+                for (int axis = 0; axis < axes && near <= far; axis++)
                 {
                     float o = axis == 0 ? ray.origin.x : axis == 1 ? ray.origin.y : ray.origin.z;
                     float d = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
@@ -247,9 +254,28 @@ namespace UnityEngine
                     near = Mathf.Max(near, Mathf.Min(t1, t2));
                     far = Mathf.Min(far, Mathf.Max(t1, t2));
                 }
-                if (near <= far) hits.Add(new RaycastHit { collider = c, point = ray.origin + ray.direction * near, distance = near });
+                if (near <= far) hits.Add((c, near));
             }
-            return hits.ToArray();
+            return hits;
+        }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider;
+        public Rigidbody2D rigidbody;
+        public Vector2 point;
+        public float distance;
+    }
+
+    public static class Physics2D
+    {
+        /// <summary>Every enabled 2D box that the ray crosses within distance, those it starts in too, as the engine's default is.</summary>
+        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity)
+        {
+            var ray = new Ray(origin, direction);
+            return Physics.Cast(Physics.Live<Collider2D>().Where(c => c.enabled), c => c.HalfSize, ray, distance, 2)
+                .Select(h => new RaycastHit2D { collider = h.Item1, rigidbody = h.Item1.attachedRigidbody, point = ray.origin + ray.direction * h.Item2, distance = h.Item2 }).ToArray();
         }
     }
 }
