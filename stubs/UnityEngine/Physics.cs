@@ -262,10 +262,7 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Collider2D collider;
         public Rigidbody2D rigidbody;
-        public Vector2 point;
-        public float distance;
     }
 
     public static class Physics2D
@@ -273,9 +270,8 @@ namespace UnityEngine
         /// <summary>Every enabled 2D box that the ray crosses within distance, those it starts in too, as the engine's default is.</summary>
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity)
         {
-            var ray = new Ray(origin, direction);
-            return Physics.Cast(Physics.Live<Collider2D>().Where(c => c.enabled), c => c.HalfSize, ray, distance, 2)
-                .Select(h => new RaycastHit2D { collider = h.Item1, rigidbody = h.Item1.attachedRigidbody, point = ray.origin + ray.direction * h.Item2, distance = h.Item2 }).ToArray();
+            return Physics.Cast(Physics.Live<Collider2D>().Where(c => c.enabled), c => c.HalfSize, new Ray(origin, direction), distance, 2)
+                .Select(h => new RaycastHit2D { rigidbody = h.Item1.attachedRigidbody }).ToArray();
         }
     }
 }
