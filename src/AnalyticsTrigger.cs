@@ -29,7 +29,7 @@ public class AnalyticsTrigger : Analytics {
 
 	void OnTriggerEnter(Collider other) {
 		// Only objects tagged Player count; the 3D and 2D callbacks both lead to Enter.
-		if ("Player".Equals ((other as Collider).gameObject.tag) ) {
+		if ("Player".Equals (other.gameObject.tag) ) {
 			Enter ();
 		}
 	}

@@ -60,7 +60,7 @@ public class Clicker3D : MonoBehaviour
         float fieldOfView = clickCamera.fieldOfView;
         // Height of the view plane at distance 1, e.g. a 60 degree view gives 2*tan 30 ≈ 1.155.
         height = 2 * Mathf.Tan(DegreeToRadian(fieldOfView / 2));
-        ratio = (float)(Screen.height) / (float)(Screen.width);
+        ratio = (float)Screen.height / Screen.width;
         // Width scales the height by width over height, e.g. 1.155 * 16/9 ≈ 2.05.
         width = height / ratio;
     }

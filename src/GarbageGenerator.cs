@@ -28,8 +28,7 @@ public class GarbageGenerator : MonoBehaviour {
 		if (garbages == null || garbages.Length == 0 || index >= garbages.Length || garbages [index] == null) { 
 			return null;
 		}
-		GameObject garbage = garbages [index];
-		garbage = Instantiate (garbage) as GameObject;
+		GameObject garbage = Instantiate (garbages [index]);
 
 		// Pieces are respawned rather than destroyed, so this count caps how many are ever
 		// created.
@@ -50,8 +49,7 @@ public class GarbageGenerator : MonoBehaviour {
 			garbageObj.player = gameObject;
 			garbageObj.garbageGenerator = this;
 		}
-		Vector3 position;
-		position = new Vector3();
+		Vector3 position = new Vector3();
 		position.x = transform.position.x + Random.Range(minGenerateDistance, maxGenerateDistance);
 		position.y = Random.Range(BottomBarrier, TopBarrier);
 		// Z is kept so the piece stays in its prefab's depth plane.

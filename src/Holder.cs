@@ -19,7 +19,7 @@ public class Holder : MonoBehaviour {
 
         GameObject bulletPrefab = CreateBulletPrefab();
         if(bulletPrefab != null) {
-            bulletPrefab = (GameObject)Instantiate(bulletPrefab);
+            bulletPrefab = Instantiate(bulletPrefab);
         }
         return GetBullet(bulletPrefab);
     }

@@ -14,7 +14,7 @@ public class Lamp2D : MonoBehaviour {
 		lookAt = GetComponent<SmoothLookAt>();
 		if(smartCameraTarget != null){
 			// The lamp aims at its own copy of the camera target, kept on the lamp's depth plane.
-			targetProjection = Instantiate(smartCameraTarget.GetSmartTargetTransform()) as Transform;
+			targetProjection = Instantiate(smartCameraTarget.GetSmartTargetTransform());
 			targetProjection.Translate(0, 0, targetProjection.position.z - defaultZPosition);
 			lookAt.target = targetProjection;
 		}

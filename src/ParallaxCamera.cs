@@ -11,7 +11,7 @@ public class ParallaxCamera : MonoBehaviour {
 		if(heightScale > 0 && GetComponent<Camera>() != null){
 			// Half the visible height in units makes heightScale pixels one unit. For example,
 			// 1080 px at 100 gives a size of 5.4.
-			GetComponent<Camera>().orthographicSize = (float) Screen.height / (float) (heightScale * 2);
+			GetComponent<Camera>().orthographicSize = (float) Screen.height / (heightScale * 2);
 		}
 	}
 
