@@ -11,12 +11,12 @@ public class CameraDistanceBySpeed : MonoBehaviour {
 
 	void LateUpdate() {
 		if(engine != null && follow != null){
-			float num = engine.GetVelocityMagnitude() / engine.direction.maxSpeed;
+			float speedRatio = engine.GetVelocityMagnitude() / engine.direction.maxSpeed;
 			// Speed 5 of a maximum 10, with distances 10 and 20, gives 15. Speed is not clamped,
 			// so going faster overshoots maxDistance.
-			float dis = num * (maxDistance - minDistance) + minDistance;
+			float distance = speedRatio * (maxDistance - minDistance) + minDistance;
 			// Eases toward the target by the fraction smoothSpeed each frame.
-			follow.distance = Mathf.Lerp(follow.distance, dis, smoothSpeed);
+			follow.distance = Mathf.Lerp(follow.distance, distance, smoothSpeed);
 		}
 	}
 }

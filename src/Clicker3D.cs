@@ -21,7 +21,7 @@ public class Clicker3D : MonoBehaviour
         initSizes();
     }
 
-    void DrawCornerestLines()
+    void DrawCornerLines()
     {
         Vector3 worldPos = get3DPoint(new Vector2(0, 0));
         Debug.DrawRay(transform.position, worldPos * 30, Color.green, 10000000f);
@@ -70,22 +70,22 @@ public class Clicker3D : MonoBehaviour
         
         // While the mouse is held or released it is the one contact read, so a touch that the
         // device also reports as the mouse is not counted twice.
-        bool fake = Input.GetMouseButton(0);
-        bool realUp = Input.GetMouseButtonUp(0);
+        bool mouseHeld = Input.GetMouseButton(0);
+        bool mouseUp = Input.GetMouseButtonUp(0);
 
-        if (realUp || fake)
+        if (mouseUp || mouseHeld)
             touchCount = 1;
         
         for (int i = 0; i < touchCount; i++ )
         {
             // In mouse mode every contact is a default Touch, so its phase is not the real one.
-            Touch touch = (realUp || fake) ? new Touch() : Input.GetTouch(i);
-            Vector3 mouseInWord = get3DPoint(touch.position);
-            if (realUp || fake)
+            Touch touch = (mouseUp || mouseHeld) ? new Touch() : Input.GetTouch(i);
+            Vector3 mouseInWorld = get3DPoint(touch.position);
+            if (mouseUp || mouseHeld)
             {
-                mouseInWord = get3DPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y));
+                mouseInWorld = get3DPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y));
             }
-            Ray ray = new Ray(transform.position, mouseInWord);
+            Ray ray = new Ray(transform.position, mouseInWorld);
             RaycastHit[] rayHits = Physics.RaycastAll(ray);
 
             foreach (RaycastHit hit in rayHits)
@@ -94,10 +94,10 @@ public class Clicker3D : MonoBehaviour
                 if (clicked != null)
                 {
                     // Hovering or a drag highlights the item; a release runs its logic.
-                    if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || fake)
+                    if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || mouseHeld)
                         clicked.MoveOn(touch, hit.point);
 
-                    if (touch.phase == TouchPhase.Ended || realUp)
+                    if (touch.phase == TouchPhase.Ended || mouseUp)
                     {
                         clicked.Click(touch, hit.point);
                         // Only the first hit item with this component gets the click from a

@@ -9,11 +9,11 @@ public class DefenseCore : MonoBehaviour {
         // HP stops at 0. Each hit after death hides the renderer again.
         if (HP <= 0) {
             HP = 0;
-            CoureDie();
+            CoreDie();
         }
     }
 
-    private void CoureDie() {
+    private void CoreDie() {
         GetComponent<Renderer>().enabled = false;
     }
 

@@ -109,10 +109,10 @@ public class Dr01dEngine : MonoBehaviour
     {
         // Tilt grows with horizontal speed: half of maxSpeed gives 37.5 degrees before the current
         // rotation is subtracted.
-        var num = Mathf.Abs((use2D ? GetComponent<Rigidbody2D>().velocity.x : GetComponent<Rigidbody>().velocity.x) / direction.maxSpeed);
-        var rt = num * MAX_ANGLE;
-        var rd = rt - Mathf.Abs(transform.rotation.x * 4);
-        return rd;
+        var speedRatio = Mathf.Abs((use2D ? GetComponent<Rigidbody2D>().velocity.x : GetComponent<Rigidbody>().velocity.x) / direction.maxSpeed);
+        var tilt = speedRatio * MAX_ANGLE;
+        var rotation = tilt - Mathf.Abs(transform.rotation.x * 4);
+        return rotation;
     }
 
     private float RotateFromDirection()

@@ -7,12 +7,12 @@ public class FuelTankCollider : HelpfulObject {
 
         if(droidFuel != null) {
             // Fills the tank to maximum and removes the pickup, so it works once.
-            TransfareFuel(droidFuel);
+            TransferFuel(droidFuel);
             Destroy();
         }
     }
 
-    private void TransfareFuel(Dr01dFuel droidFuel) {
+    private void TransferFuel(Dr01dFuel droidFuel) {
         droidFuel.currentVolume = droidFuel.maxVolume;
     }
 

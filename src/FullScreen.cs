@@ -5,9 +5,9 @@ public class FullScreen : MonoBehaviour {
 	
 	void Start () {
 		float scale = 1f;
-		GameObject gameObject = GameObject.FindGameObjectWithTag("MainCamera");
-		if(gameObject != null){
-			ParallaxCamera parallax = gameObject.GetComponent<ParallaxCamera>();
+		GameObject mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+		if(mainCamera != null){
+			ParallaxCamera parallax = mainCamera.GetComponent<ParallaxCamera>();
 			if(parallax != null){
 				scale = parallax.heightScale;
 			}

@@ -14,21 +14,20 @@ public class GUIMoveConnector : CustomInput {
     {
         if (useKeyboard)
         {
-            float xMove = 0;
             float yMove = 0;
+            float xMove = 0;
             // Forward adds 2 while back subtracts 1, so forward is stronger; arrows and WASD add
             // together.
-            xMove += Input.GetKey(KeyCode.UpArrow) ? 2 : 0;
-            xMove -= Input.GetKey(KeyCode.DownArrow) ? 1 : 0;
-            yMove += Input.GetKey(KeyCode.RightArrow) ? 1 : 0;
-            yMove -= Input.GetKey(KeyCode.LeftArrow) ? 1 : 0;
-            xMove += Input.GetKey(KeyCode.W) ? 2 : 0;
-            xMove -= Input.GetKey(KeyCode.S) ? 1 : 0;
-            yMove += Input.GetKey(KeyCode.D) ? 1 : 0;
-            yMove -= Input.GetKey(KeyCode.A) ? 1 : 0;
-            // The local names are swapped: xMove feeds input.y and yMove feeds input.x.
-            input.y = xMove;
-            input.x = yMove;
+            yMove += Input.GetKey(KeyCode.UpArrow) ? 2 : 0;
+            yMove -= Input.GetKey(KeyCode.DownArrow) ? 1 : 0;
+            xMove += Input.GetKey(KeyCode.RightArrow) ? 1 : 0;
+            xMove -= Input.GetKey(KeyCode.LeftArrow) ? 1 : 0;
+            yMove += Input.GetKey(KeyCode.W) ? 2 : 0;
+            yMove -= Input.GetKey(KeyCode.S) ? 1 : 0;
+            xMove += Input.GetKey(KeyCode.D) ? 1 : 0;
+            xMove -= Input.GetKey(KeyCode.A) ? 1 : 0;
+            input.y = yMove;
+            input.x = xMove;
         }
         else
         {

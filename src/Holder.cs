@@ -17,14 +17,14 @@ public class Holder : MonoBehaviour {
             }
         }
 
-        GameObject bulletPrefab = CreateBulletPrefab();
+        GameObject bulletPrefab = LoadBulletPrefab();
         if(bulletPrefab != null) {
             bulletPrefab = Instantiate(bulletPrefab);
         }
         return GetBullet(bulletPrefab);
     }
 
-    private GameObject CreateBulletPrefab() {
+    private GameObject LoadBulletPrefab() {
         string prefabPath;
         // Prefab names must match assets in a Resources folder.
         switch(type) {

@@ -13,7 +13,7 @@ public abstract class SuperJoystick : CustomInput
     /// </summary>
     public int tapCount = -1;
 
-    protected int finderId = -1;
+    protected int fingerId = -1;
     protected GUITexture gui;
     protected Rect defaultRect;
     protected Vector2 guiTouchOffset;
@@ -67,7 +67,7 @@ public abstract class SuperJoystick : CustomInput
 			if(isTapped(touch, ref touchPos))
 			{
                 // OnDown only runs for a new contact, so the owning finger stays fixed while held.
-                if (finderId == -1)
+                if (fingerId == -1)
 					OnDown(ref touchPos, ref touch);
 				
 				OnJoystick(ref touchPos);
@@ -92,12 +92,12 @@ public abstract class SuperJoystick : CustomInput
     protected virtual bool isTapped(Touch touch, ref Vector2 touchPos)
     {
         // The owning finger may wander outside the rect; other contacts count only inside it.
-        return (isTappedOnTheJoystick && touch.fingerId == finderId) || defaultRect.Contains(touchPos);
+        return (isTappedOnTheJoystick && touch.fingerId == fingerId) || defaultRect.Contains(touchPos);
     }
 
     protected virtual void OnDown(ref Vector2 touchPos, ref Touch touch)
     {
-        finderId = touch.fingerId;
+        fingerId = touch.fingerId;
         isTappedOnTheJoystick = true;
     }
 
@@ -114,7 +114,7 @@ public abstract class SuperJoystick : CustomInput
             if(fadeGUI)
                 gui.color = new Color(gui.color.r, gui.color.g, gui.color.b, 0.025f);
         }
-        finderId = -1;
+        fingerId = -1;
         isTappedOnTheJoystick = false;
     }
 }

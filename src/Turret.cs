@@ -72,7 +72,7 @@ public class Turret : MonoBehaviour {
             // result is non-null here, because minDistance only drops when a monster was chosen.
             if (minDistance <= rangeDistance)
             {
-                AccessTarget(result);
+                AcquireTarget(result);
             }
             else
             {
@@ -82,7 +82,7 @@ public class Turret : MonoBehaviour {
         }
     }
 
-    void AccessTarget(Monster nearestMonster)
+    void AcquireTarget(Monster nearestMonster)
     {
         lookAt.target = nearestMonster.gameObject.transform;
         this.nearestMonster = nearestMonster;
