@@ -14,8 +14,8 @@ public class GUIMoveConnector : CustomInput {
     {
         if (useKeyboard)
         {
-            float yMove = 0;
             float xMove = 0;
+            float yMove = 0;
             // Forward adds 2 while back subtracts 1, so forward is stronger; arrows and WASD add
             // together.
             yMove += Input.GetKey(KeyCode.UpArrow) ? 2 : 0;
